@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the opening tween of each main menu button. It plays once while Starter is false;
+/// UIController resets Starter when the menu is shown again so the animation replays.
+/// </summary>
+public class MainMenuAnimate : MonoBehaviour
+{
+    public GameObject[] MainMenuBtn;
+
+    public bool Starter;
+
+    public void MainMenuAnimation()
+    {
+        if (!Starter)
+        {
+            Starter = true;
+            for (int i = 0; i < MainMenuBtn.Length; i++)
+            {
+                MainMenuBtn[i].GetComponent<EasyTween>().OpenCloseObjectAnimation();
+            }
+        }
+    }
+}
