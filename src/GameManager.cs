@@ -155,12 +155,11 @@ public class GameManager : MonoBehaviour
 
     public void MissionIncrement()
     {
-        // This check runs before the increment. With MissionsTotal 2, it fires on the third call.
+        MissionsCompleted++;
         if (MissionsCompleted == MissionsTotal)
         {
             Mission_Trigger.Invoke();
         }
-        MissionsCompleted++;
         if (AllKilledComplete)
         {
             Debug.Log("Idhr aya");

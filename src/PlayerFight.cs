@@ -135,6 +135,16 @@ public class PlayerFight : MonoBehaviour {
 		GetComponent<Animator>().SetTrigger("Bullet");
 
 	}
+	/// <summary>
+	/// The "Bullet" animation's event: throws bullet from Gun along the hero's forward axis, and
+	/// the projectile camera follows it.
+	/// </summary>
+	public void BulletFire(){
+		bult = (GameObject)Instantiate(bullet,Gun.transform.position,Quaternion.identity);
+		bult.SetActive(true);
+		bult.GetComponent<Rigidbody>().AddForce((transform.forward) * (1200f), ForceMode.Force);
+		Gm.BananaCamera(bult);
+	}
 	public void ChangePosition () {
 		Loading.OpenCloseObjectAnimation();
 		StartCoroutine ("ChangePositionWait");

@@ -339,7 +339,7 @@ public class UIController : MonoBehaviour
     IEnumerator UnlockE()
     {
         yield return new WaitForSeconds(1f);
-    
+        LevelSelectionAnimate.GetComponent<LevelSelectionAnimate>().RewardComplete();
     }
     public void VideoUpdate()
     {
@@ -363,7 +363,7 @@ public class UIController : MonoBehaviour
 
 
         Loading.SetActive(true);
-
+        SceneManager.LoadScene(PlayerPrefs.GetInt("Level"));
     }
     #endregion
 
