@@ -231,8 +231,8 @@ public class PlayerFight : MonoBehaviour {
             Mission_Two.Invoke();
         }
         if (other.gameObject.tag == "Death") {
-            // Touching "Death" empties the health slider before the damage coroutine runs.
-            GetComponent<playerhealth>().Health.GetComponent<Slider>().value = 0;
+            // Touching "Death" empties the health before the damage coroutine runs.
+            GetComponent<playerhealth>().hp = 0;
             GetComponent<playerhealth>().StartCoroutine(GetComponent<playerhealth>().Damage(0));
         }
         if (other.gameObject.tag == "Human") {

@@ -75,9 +75,9 @@ public class PoliceShooting : MonoBehaviour {
 		caught = true;
 		Alis.GetComponent<Animator>().SetTrigger("Fight");
 		}
-		// A "Bomb" entry empties the parent's health bar and starts EnemyDamage with 0.
+		// A "Bomb" entry empties the parent's health and starts EnemyDamage with 0, which kills it.
 		if(obj.tag == "Bomb"){
-		gameObject.GetComponentInParent<EnemHealth>().EnemyHealthIm.fillAmount = 0;
+		gameObject.GetComponentInParent<EnemHealth>().hp = 0;
 		gameObject.GetComponentInParent<EnemHealth>().StartCoroutine("EnemyDamage",0);
 		
 		}

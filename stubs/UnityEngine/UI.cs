@@ -49,9 +49,9 @@ namespace UnityEngine.AI
             if (destination == null || stopped || !enabled)
                 return;
             Vector3 toTarget = destination.Value - transform.position;
-            float step = Math.Min(speed * deltaTime, toTarget.magnitude - stoppingDistance);
-            if (step > 0)
-                transform.position += toTarget * (step / toTarget.magnitude);
+            float distance = toTarget.magnitude;
+            if (distance > stoppingDistance)
+                transform.position += toTarget * (Math.Min(speed * deltaTime, distance) / distance);
         }
     }
 }
