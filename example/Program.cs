@@ -135,7 +135,7 @@ static class Program
         Step("Play");
         ui.PlayGame();
         Engine.Run(1.1f);
-        Step("level 1 chosen: " + ui.LevelSelection.activeSelf);
+        Step("level selection shown: " + ui.LevelSelection.activeSelf + "; level 1 chosen");
         ui.LevelSelected(1);
         Console.WriteLine(ui.DescriptionText.text);
         ui.PlayLevelSelected();
@@ -157,7 +157,7 @@ static class Program
         {
             Engine.PressKey(KeyCode.P);
             Engine.Run(1.2f);
-            Step("punch " + punch + ", thug health " + enemy.EnemyHealthIm.fillAmount.ToString("0.0"));
+            Step("punch " + punch + ", thug health " + enemy.EnemyHealthIm.fillAmount.ToString("0.0") + ", down: " + enemy.GetComponent<Animator>().GetBool("Death"));
         }
         Engine.Run(2.5f);
         Step("Winner shown: " + ui.Winner.activeSelf + ", LevelsComplete " + PlayerPrefs.GetInt("LevelsComplete"));
