@@ -40,11 +40,10 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = source.Clone(null);
+            GameObject copy = (original as GameObject).Clone(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy as T;
         }
     }
 
@@ -70,7 +69,6 @@ namespace UnityEngine
         public void SetActive(bool value) => activeSelf = value;
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
-        internal Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponentInChildren<T>() where T : class => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>() where T : class =>
             components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();

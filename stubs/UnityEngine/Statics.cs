@@ -37,7 +37,7 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
     }
 
-    public enum KeyCode { None, Escape, Space, P }
+    public enum KeyCode { None, P }
 
     public static class Input
     {
