@@ -87,7 +87,7 @@ namespace UnityEngine
             {
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy)
                     coroutines.Remove(c);
-                else if (frame >= c.wakeFrame && time + 1e-6 >= c.wakeTime && coroutines.Contains(c) && !Step(c))
+                else if (frame >= c.wakeFrame && time + 1e-6 >= c.wakeTime && !Step(c))
                     coroutines.Remove(c);
             }
             Send("LateUpdate");

@@ -191,8 +191,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo method = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .First(m => m.Name == methodName && m.GetParameters().Length == (value == null ? 0 : 1));
+            MethodInfo method = Engine.Message(GetType(), methodName, value == null ? 0 : 1);
             object[] args = value == null ? null : new[] { Convert.ChangeType(value, method.GetParameters()[0].ParameterType) };
             return method.Invoke(this, args) is IEnumerator routine ? StartCoroutine(routine) : null;
         }
