@@ -34,7 +34,7 @@ static class Program
 
         ui = With<UIController>("UIController");
         ui.MainMenu = Obj("MainMenu");
-        var menuButtons = new[] { Obj("PlayBtn", ui.MainMenu, false), Obj("MoreBtn", ui.MainMenu, false) };
+        var menuButtons = new[] { Obj("PlayBtn", ui.MainMenu), Obj("MoreBtn", ui.MainMenu) };
         foreach (GameObject button in menuButtons)
             button.AddComponent<EasyTween>();
         ui.MainMenu.AddComponent<MainMenuAnimate>().MainMenuBtn = menuButtons;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the opening tween of each main menu button. It plays once while Starter is false;
-/// UIController resets Starter when the menu is shown again so the animation replays.
+/// Plays the opening tween of each main menu button that isn't shown, so a replay never hides one.
+/// It plays once while Starter is false; UIController resets Starter when the menu is shown again.
 /// </summary>
 public class MainMenuAnimate : MonoBehaviour
 {
@@ -17,7 +17,10 @@ public class MainMenuAnimate : MonoBehaviour
             Starter = true;
             for (int i = 0; i < MainMenuBtn.Length; i++)
             {
-                MainMenuBtn[i].GetComponent<EasyTween>().OpenCloseObjectAnimation();
+                if (!MainMenuBtn[i].activeSelf)
+                {
+                    MainMenuBtn[i].GetComponent<EasyTween>().OpenCloseObjectAnimation();
+                }
             }
         }
     }

@@ -122,7 +122,7 @@ public class PlayerFight : MonoBehaviour {
 	}
 	IEnumerator UnconsciousWait() {
 		yield return new WaitForSeconds (2f);
-		foreach(var item in Enemies){
+		foreach(var item in Enemies.ToArray()){
 			item.GetComponent<Animator>().SetTrigger("unconscious");
 			item.GetComponentInChildren<EnemyFight>().NavStop();
 			item.gameObject.GetComponent<EnemHealth>().EnemyDamage(1);

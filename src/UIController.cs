@@ -158,6 +158,7 @@ public class UIController : MonoBehaviour
         yield return new WaitForSeconds(1f);
         MainMenu.SetActive(false);
         LevelSelection.SetActive(true);
+        LevelSelection.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         
     }
 

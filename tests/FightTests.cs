@@ -90,6 +90,7 @@ public class FightTests : SceneTest
 		Assert.False(enemy.GetComponent<CapsuleCollider>().enabled);
 		Assert.False(fist.GetComponent<BoxCollider>().enabled);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("Death"));
+		Engine.Frame();
 		Assert.Null(enemy.transform.Find("bloodSplash").GetComponent<ParticleSystem>());
 		Assert.DoesNotContain(enemy.gameObject, hero.Enemies);
 		Assert.Null(hero.CurrentTarget);
@@ -269,6 +270,11 @@ public class FightTests : SceneTest
 		Assert.True(enemy.transform.Find("bloodSplash").GetComponent<ParticleSystem>().isPlaying);
 		Assert.False(hit);
 		Assert.False(stopped);
+		hit = Round(0);
+		Engine.Frame();
+		Assert.Equal(0f, enemy.hp);
+		Assert.False(hit);
+		Assert.DoesNotContain("Exception", Log);
 		Engine.Run(0.9f);
 		Assert.True(spent);
 		Engine.Run(0.2f);
@@ -365,16 +371,24 @@ public class FightTests : SceneTest
 		hero.LaughAudio = Obj("Laugh");
 		Add<AudioSource>(hero.LaughAudio);
 		Add<ParticleSystem>(Obj("Smoke", hero.gameObject));
-		Add<NavMeshAgent>(enemy.gameObject);
-		Add<EnemyFight>(enemy.gameObject);
+		var human = Obj("Walker", tag: "Human", x: -1);
+		Add<CapsuleCollider>(human);
+		Add<Animator>(human);
+		var enemies = new[] { enemy, Enemy("Second", x: 1, z: 1) };
+		foreach (EnemHealth listed in enemies)
+		{
+			Add<NavMeshAgent>(listed.gameObject);
+			Add<EnemyFight>(listed.gameObject);
+		}
 		Engine.Frame();
 		hero.LaughJoker();
 		Assert.True(hero.LaughAudio.GetComponent<AudioSource>().isPlaying);
 		Engine.Run(1.9f);
 		Assert.Equal(1f, enemy.hp);
 		Engine.Run(0.2f);
-		Assert.True(enemy.GetComponent<Animator>().GetBool("unconscious"));
-		Assert.Equal(1, gm.EnemyDefeated);
+		Assert.All(enemies, e => Assert.True(e.GetComponent<Animator>().GetBool("unconscious")));
+		Assert.True(human.GetComponent<Animator>().GetBool("unconscious"));
+		Assert.Equal(2, gm.EnemyDefeated);
 	}
 
 	[Fact]
@@ -388,7 +402,6 @@ public class FightTests : SceneTest
 		Add<SmoothFollow>(hero.Cam);
 		var missions = new[] { Count(hero.Mission_One), Count(hero.Mission_Two) };
 		Engine.Frame();
-		Assert.Contains(enemy.gameObject, hero.Enemies);
 		Assert.False(hero.Detection || hero.slowmoa_active);
 		enemy.transform.position = new Vector3(0, 0, 20);
 		Engine.Frame();

@@ -13,7 +13,7 @@ public class MenuTests : SceneTest
 	{
 		ui = Add<UIController>(Obj("UIController"));
 		ui.MainMenu = Obj("MainMenu");
-		var buttons = new[] { Obj("PlayBtn", ui.MainMenu, active: false), Obj("MoreBtn", ui.MainMenu, active: false) };
+		var buttons = new[] { Obj("PlayBtn", ui.MainMenu), Obj("MoreBtn", ui.MainMenu) };
 		Add<EasyTween>(buttons[0]);
 		Add<EasyTween>(buttons[1]);
 		Add<MainMenuAnimate>(ui.MainMenu).MainMenuBtn = buttons;
@@ -54,22 +54,23 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void PlayOpensLevelSelectionAndStorePagesOpen()
+	public void PlayOpensLevelSelectionAndBackClosesIt()
 	{
 		MainMenu();
 		Assert.False(ui.Selection.interactable);
-		ui.PlayGame();
-		Engine.Run(0.9f);
-		Assert.True(ui.MainMenu.activeSelf);
-		Engine.Run(0.2f);
-		Assert.True(!ui.MainMenu.activeSelf && ui.LevelSelection.activeSelf);
-		ui.RateUsPopUp.SetActive(true);
-		ui.RateUs();
-		ui.MoreBtn();
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.simulator", Log);
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/dev?id=", Log);
-		Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
-		Assert.False(ui.RateUsPopUp.activeSelf);
+		for (int visit = 0; visit < 2; visit++)
+		{
+			ui.PlayGame();
+			Engine.Run(0.9f);
+			Assert.True(ui.MainMenu.activeSelf);
+			Engine.Run(0.2f);
+			Assert.True(!ui.MainMenu.activeSelf && ui.LevelSelection.activeSelf);
+			ui.Back();
+			Assert.False(ui.LevelSelection.activeSelf);
+			Engine.Run(2.1f);
+			Assert.True(ui.MainMenu.activeSelf);
+			Assert.All(ui.MainMenu.GetComponent<MainMenuAnimate>().MainMenuBtn, b => Assert.True(b.activeSelf));
+		}
 	}
 
 	[Fact]
@@ -84,12 +85,11 @@ public class MenuTests : SceneTest
 		ui.Back();
 		Assert.False(ui.LevelSelection.activeSelf);
 		Engine.Run(2.1f);
-		Assert.True(ui.MainMenu.activeSelf && menu.Starter);
-		Assert.False(menu.MainMenuBtn[0].activeSelf);
+		Assert.True(ui.MainMenu.activeSelf && menu.Starter && menu.MainMenuBtn[0].activeSelf);
 	}
 
 	[Fact]
-	public void RatePopupOnlyForOddLevelsUntilRated()
+	public void RatePopupOnlyForOddLevelsUntilRatedAndStorePagesOpen()
 	{
 		MainMenu();
 		foreach (var (level, rated, shown) in new[] { (2, 0, false), (3, 0, true), (3, 1, false) })
@@ -101,6 +101,13 @@ public class MenuTests : SceneTest
 			Engine.Frame();
 			Assert.Equal(shown, ui.RateUsPopUp.activeSelf);
 		}
+		ui.RateUsPopUp.SetActive(true);
+		ui.RateUs();
+		ui.MoreBtn();
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.simulator", Log);
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/dev?id=", Log);
+		Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
+		Assert.False(ui.RateUsPopUp.activeSelf);
 	}
 
 	[Fact]

@@ -20,6 +20,7 @@ namespace UnityEngine
         internal static KeyCode keyDown, pendingKey;
         static int frame;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<Object> doomed = new List<Object>();
         static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
         static readonly Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -28,6 +29,7 @@ namespace UnityEngine
             foreach (GameObject g in GameObject.all.ToArray())
                 g.DestroyTree();
             coroutines.Clear();
+            doomed.Clear();
             contacts.Clear();
             SceneManager.ClearLoaded();
             time = frame = 0;
@@ -91,6 +93,10 @@ namespace UnityEngine
                     coroutines.Remove(c);
             }
             Send("LateUpdate");
+            Object[] destroys = doomed.ToArray();
+            doomed.Clear();
+            foreach (Object o in destroys)
+                Object.DestroyImmediate(o);
         }
 
         static void LoadScene(int index)

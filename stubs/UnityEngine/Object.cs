@@ -25,7 +25,10 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
-        public static void Destroy(Object obj)
+        // Takes effect at the end of the frame (Engine.Frame); until then the object is still there.
+        public static void Destroy(Object obj) => Engine.doomed.Add(obj);
+
+        public static void DestroyImmediate(Object obj)
         {
             if (obj is GameObject go)
                 go.DestroyTree();
@@ -35,8 +38,6 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
             }
         }
-
-        public static void DestroyImmediate(Object obj) => Destroy(obj);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
