@@ -93,10 +93,9 @@ namespace UnityEngine
                     coroutines.Remove(c);
             }
             Send("LateUpdate");
-            Object[] destroys = doomed.ToArray();
-            doomed.Clear();
-            foreach (Object o in destroys)
+            foreach (Object o in doomed)
                 Object.DestroyImmediate(o);
+            doomed.Clear();
         }
 
         static void LoadScene(int index)
