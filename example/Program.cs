@@ -153,7 +153,7 @@ static class Program
         }
         Step("tutorial done, timer shown: " + ui.Timer.activeSelf);
 
-        for (int punch = 1; enemy.hp > 0 && punch <= 10; punch++)
+        for (int punch = 1; !enemy.GetComponent<Animator>().GetBool("Death") && punch <= 10; punch++)
         {
             Engine.PressKey(KeyCode.P);
             Engine.Run(1.2f);

@@ -53,9 +53,10 @@ public class CarDamage : MonoBehaviour
     {
         EnemyHealthIm.GetComponent<Image>().fillAmount = EnemyHealthIm.GetComponent<Image>().fillAmount - hamount;
 
-        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0)
+        // InvokeBool lets a car that is already at zero die only once.
+        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0 && InvokeBool)
         {
-          
+            InvokeBool = false;
             EnemyHealthIm.GetComponent<Image>().enabled = false;
             // Adding a Rigidbody lets the dead car fall under physics; mass 500 makes it heavy
             // when hit.
@@ -65,7 +66,7 @@ public class CarDamage : MonoBehaviour
             ThisKilled.Invoke();
           
            // Both checks read GameManager counters, so ThisKilled listeners may update them first.
-           if (Gm.EnemyDefeated <= Gm.LevelEnemies)
+           if (Gm.EnemyDefeated >= Gm.LevelEnemies)
                 AllKilled.Invoke();
            if (NoKill<=Gm.EnemyDefeated)
             {

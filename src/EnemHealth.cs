@@ -83,8 +83,9 @@ public class EnemHealth : MonoBehaviour
             HalfLife.Invoke();
         }
         // fillAmount is clamped to 0..1, so an hp pushed below zero still reads as 0 here. For
-        // example, hp 0.2 hit by 0.5 gives -0.3, which shows as 0.
-        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0)
+        // example, hp 0.2 hit by 0.5 gives -0.3, which shows as 0. Float subtraction can leave a
+        // tiny remainder (five 0.2 hits from 1 leave about 1e-8), so under 0.001 counts as empty.
+        if (EnemyHealthIm.GetComponent<Image>().fillAmount < 0.001f)
         {
             EnemyHealthIm.GetComponent<Image>().enabled = false;
             DeathNotify.GetComponent<CapsuleCollider>().enabled = false;
@@ -97,7 +98,7 @@ public class EnemHealth : MonoBehaviour
                 Gm.EnemyIncrement();
                 ThisKilled.Invoke();
                 EnemyHealthIm.GetComponent<Image>().enabled = false;
-                if (Gm.EnemyDefeated <= Gm.LevelEnemies)
+                if (Gm.EnemyDefeated >= Gm.LevelEnemies)
                 {
                     AllKilled.Invoke();
                 }
@@ -143,7 +144,7 @@ public class EnemHealth : MonoBehaviour
     {
         hp -= amount;
         EnemyHealthIm.GetComponent<Image>().fillAmount = hp;
-        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0)
+        if (EnemyHealthIm.GetComponent<Image>().fillAmount < 0.001f)
         {
             EnemyHealthIm.GetComponent<Image>().enabled = false;
             DeathNotify.GetComponent<CapsuleCollider>().enabled = false;
@@ -154,7 +155,7 @@ public class EnemHealth : MonoBehaviour
                 Gm.EnemyIncrement();
                 ThisKilled.Invoke();
                 EnemyHealthIm.GetComponent<Image>().enabled = false;
-                if (Gm.EnemyDefeated <= Gm.LevelEnemies)
+                if (Gm.EnemyDefeated >= Gm.LevelEnemies)
                 {
                     AllKilled.Invoke();
                 }

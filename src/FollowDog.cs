@@ -82,7 +82,8 @@ public class FollowDog : MonoBehaviour
                     // Once the enemy is dead, this script switches itself off and
                     // AICharacterControl takes over movement.
                     gameObject.GetComponent<FollowDog>().enabled = false;
-                gameObject.GetComponent<NavMeshAgent>().stoppingDistance = 2f;
+                if (nav != null)
+                    nav.stoppingDistance = 2f;
                 animator.SetBool("Attack_d", false);
                     animator.SetBool("EnemyMove", true);
                     gameObject.GetComponent<AICharacterControl>().enabled = true;

@@ -166,9 +166,10 @@ public class PlayerFight : MonoBehaviour {
 	}
 	public void SwitchWeapon()
 	{
-		// SwitchBtn is re-enabled only by HammerUse. While crouching, neither branch runs and
-		// Weapon keeps its value.
-		SwitchBtn.interactable = false;
+		// SwitchBtn is re-enabled only by HammerUse, the HammerOpen animation's event, so it is
+		// disabled only when that animation plays. While crouching, nothing changes.
+		if(GetComponent<vThirdPersonMotor>().crouch ==false)
+			SwitchBtn.interactable = false;
 		if(Weapon && GetComponent<vThirdPersonMotor>().crouch ==false)
 		{
 			GetComponent<Animator>().SetTrigger("HammerOpen");
@@ -208,8 +209,8 @@ public class PlayerFight : MonoBehaviour {
 			CurrentTarget = other.gameObject;
 			if(!Enemies.Contains(other.gameObject)){
 				Enemies.Add(other.gameObject);
-                // Both flags clear when a new enemy is listed and set again when any listed enemy
-                // leaves, even if others remain.
+                // Both flags clear when a new enemy is listed and set again when the last listed
+                // enemy leaves.
                 Detection = false;
                 slowmoa_active = false;
 
@@ -257,8 +258,10 @@ public class PlayerFight : MonoBehaviour {
         if (other.gameObject.tag == "En") {
 			if(Enemies.Contains(other.gameObject)){
 				Enemies.Remove(other.gameObject);
-				slowmoa_active = true;
-                Detection = true;
+				if(Enemies.Count == 0){
+					slowmoa_active = true;
+					Detection = true;
+				}
             }
         }
         if (other.gameObject.tag == "Human") {

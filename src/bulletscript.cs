@@ -38,8 +38,9 @@ public class bulletscript : MonoBehaviour
     public IEnumerator BulletDestroy()
     {
         yield return new WaitForSeconds(3f);
-        // A projectile still active after 3 s is removed and the projectile camera is turned off.
-        if(gameObject.activeSelf)
+        // A projectile still active after 3 s is removed and the projectile camera is turned off,
+        // unless it has hit an enemy; BloodSplash removes it then.
+        if(gameObject.activeSelf && Enemy == null)
         {
             DestroyImmediate(gameObject);
             Gm.BananaCameraOff();
@@ -89,8 +90,8 @@ public class bulletscript : MonoBehaviour
 
         }
         // Touching the IgnoreWallClipping layer removes the projectile at once and turns its
-        // camera off.
-        if (other.gameObject.layer == LayerMask.NameToLayer("IgnoreWallClipping"))
+        // camera off, unless it has already hit an enemy.
+        if (Enemy == null && other.gameObject.layer == LayerMask.NameToLayer("IgnoreWallClipping"))
         {
             Gm.BananaCameraOff();
             Destroy(this.gameObject);

@@ -46,7 +46,7 @@ public class playerhealth : MonoBehaviour
     public IEnumerator Damage(int amount)
     {
         // hp is not clamped and may go below zero; the slider clamps to its own range, so death is
-        // read from the slider value.
+        // read from the slider value. PlayerDied lets it run only once.
         hp = hp - amount;
         Health.GetComponent<Slider>().value = hp;
         if (hud != null)
@@ -55,7 +55,7 @@ public class playerhealth : MonoBehaviour
             hud.damaged = true;
 
         }
-        if (Health.GetComponent<Slider>().value <= 0)
+        if (Health.GetComponent<Slider>().value <= 0 && !PlayerDied)
         {
             gameObject.GetComponent<Animator>().SetTrigger("DeathPl");
             foreach (GameObject item in PlayerFight.GetComponent<PlayerFight>().Enemies)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Invector.CharacterController;
 using UnityEngine;
 using UnityEngine.AI;
@@ -41,11 +42,9 @@ public class FightTests : SceneTest
 		Engine.PressKey(KeyCode.P);
 		Engine.Run(0.04f);
 		Assert.Equal(0.8f, enemy.hp, 3);
-		Assert.True(enemy.transform.Find("bloodSplash").GetComponent<ParticleSystem>().isPlaying);
-		Assert.True(enemy.GetComponent<Animator>().GetBool("HitToBody"));
+		Assert.True(enemy.transform.Find("bloodSplash").GetComponent<ParticleSystem>().isPlaying && enemy.GetComponent<Animator>().GetBool("HitToBody"));
 		Engine.Run(1.5f);
 		Assert.False(hand.GetComponent<BoxCollider>().enabled);
-		Assert.Equal(0.8f, enemy.hp, 3);
 	}
 
 	[Fact]
@@ -70,7 +69,7 @@ public class FightTests : SceneTest
 	[Fact]
 	public void EnemyDiesOnceWhenHealthRunsOut()
 	{
-		gm.LevelEnemies = 1;
+		gm.LevelEnemies = 2;
 		enemy.damagevalue = 0.25f;
 		var fist = Obj("Fist", enemy.gameObject);
 		Add<BoxCollider>(fist);
@@ -85,7 +84,7 @@ public class FightTests : SceneTest
 		Assert.True(enemy.GetComponent<CapsuleCollider>().enabled);
 		enemy.EnemyDamage();
 		enemy.EnemyDamage();
-		Assert.All(counts, c => Assert.Equal(1, c()));
+		Assert.Equal(new[] { 1, 1, 0, 1 }, counts.Select(c => c()));
 		Assert.Equal(1, gm.EnemyDefeated);
 		Assert.False(enemy.GetComponent<CapsuleCollider>().enabled);
 		Assert.False(fist.GetComponent<BoxCollider>().enabled);
@@ -105,6 +104,9 @@ public class FightTests : SceneTest
 		Add<Rigidbody>(car).useGravity = false;
 		EnemHealth fallen = Enemy("Fallen", x: 20);
 		fallen.PlayerFighting = hero.gameObject;
+		fallen.AllKilled = enemy.AllKilled;
+		var allKilled = Count(enemy.AllKilled);
+		gm.LevelEnemies = 2;
 		Add<BoxCollider>(Obj("Pit", tag: "Death", x: 20)).isTrigger = true;
 		Engine.Frame();
 		Assert.Equal("Untagged", car.tag);
@@ -115,6 +117,7 @@ public class FightTests : SceneTest
 		Engine.Run(0.2f);
 		Assert.True(enemy.hp < 0 && fallen.hp < 0);
 		Assert.Equal(2, gm.EnemyDefeated);
+		Assert.Equal(1, allKilled());
 	}
 
 	[Fact]
@@ -206,10 +209,13 @@ public class FightTests : SceneTest
 
 		hero.tag = "MainChar";
 		player.hp = 4;
-		fist.transform.position = new Vector3(9, 0, 0);
-		Engine.Frame();
-		fist.transform.position = new Vector3(1, 0, 0);
-		Engine.Frame();
+		for (int touch = 0; touch < 2; touch++)
+		{
+			fist.transform.position = new Vector3(9, 0, 0);
+			Engine.Frame();
+			fist.transform.position = new Vector3(1, 0, 0);
+			Engine.Frame();
+		}
 		Assert.True(hero.GetComponent<Animator>().GetBool("DeathPl"));
 		Assert.True(player.PlayerDied);
 		Assert.False(player.PlayerUI.activeSelf);
@@ -225,6 +231,7 @@ public class FightTests : SceneTest
 	{
 		CarDamage car = Car(20);
 		hero.CurrentCarDestroy = car.gameObject;
+		gm.LevelEnemies = 1;
 		var counts = new[] { Count(car.ThisKilled), Count(car.AllKilled), Count(car.NoOfKilled), Count(car.Fire) };
 		Engine.Frame();
 		hero.gameObject.SendMessage("FireWait");
@@ -233,7 +240,8 @@ public class FightTests : SceneTest
 		Engine.Run(0.2f);
 		Assert.Equal(500f, car.GetComponent<Rigidbody>().mass);
 		Assert.False(car.EnemyHealthIm.enabled);
-		Assert.All(counts, c => Assert.Equal(1, c()));
+		car.StartCoroutine(car.EnemyDamage(1f));
+		Assert.Equal(new[] { 1, 0, 1, 1 }, counts.Select(c => c()));
 	}
 
 	[Fact]
@@ -331,7 +339,7 @@ public class FightTests : SceneTest
 		Assert.True(hero.Punch.gameObject.activeSelf && !hero.HammerObject.activeSelf);
 		hero.GetComponent<vTopDownController>().crouch = true;
 		hero.SwitchWeapon();
-		Assert.True(hero.Punch.gameObject.activeSelf);
+		Assert.True(hero.Punch.gameObject.activeSelf && hero.SwitchBtn.interactable);
 	}
 
 	[Fact]

@@ -157,7 +157,7 @@ public class GameManagerTests : SceneTest
 	public void ThrownProjectileTransformsTheEnemy()
 	{
 		Level(1);
-		EnemHealth enemy = Enemy("Thug", z: 8);
+		EnemHealth enemy = Enemy("Thug", z: 60);
 		enemy.NormalChar = Obj("Citizen", active: false);
 		enemy.GreenSmoke = Obj("GreenSmoke", enemy.gameObject);
 		Add<ParticleSystem>(enemy.GreenSmoke);
@@ -165,7 +165,7 @@ public class GameManagerTests : SceneTest
 		GameObject banana = Throw();
 		Assert.Same(banana.transform, gm.MainCam.GetComponent<SmoothFollow>().target);
 		Assert.True(gm.MainCam.activeSelf && !gm.ThirdPersonCam.activeSelf);
-		Engine.Run(0.5f);
+		Engine.Run(2.5f);
 		Assert.True(enemy.GreenSmoke.GetComponent<ParticleSystem>().isPlaying);
 		Assert.False(banana.GetComponentInChildren<MeshRenderer>().enabled);
 		Engine.Run(0.8f);

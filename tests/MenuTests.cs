@@ -44,8 +44,7 @@ public class MenuTests : SceneTest
 		logo.SoundObj = Obj("Sound", active: false);
 		Engine.Frame();
 		logo.gameObject.SendMessage("OnAnimEnd");
-		Assert.False(splash.activeSelf);
-		Assert.True(logo.SoundObj.activeSelf);
+		Assert.True(logo.SoundObj.activeSelf && !splash.activeSelf);
 		Assert.Contains("Ads: banner 7\nAds: interstitial 0", Log);
 		var again = Obj("Splash");
 		Add<LogoAnim>(Obj("Logo", again)).SoundObj = Obj("Sound", active: false);

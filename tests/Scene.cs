@@ -10,10 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from an empty scene with no saved prefs, builds the objects as the inspector
-/// would set them, and reads what the scripts print.
-/// </summary>
+/// <summary>Each test starts from an empty scene with no saved prefs.</summary>
 public abstract class SceneTest : IDisposable
 {
 	protected readonly StringWriter log = new StringWriter();
