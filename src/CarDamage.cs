@@ -46,12 +46,12 @@ public class CarDamage : MonoBehaviour
     }
 
     /// <summary>
-    /// Coroutine: subtracts hamount from the bar's fill, which Unity clamps to 0..1, so overkill
+    /// Coroutine: subtracts amount from the bar's fill, which Unity clamps to 0..1, so overkill
     /// still lands exactly on 0.
     /// </summary>
-    public IEnumerator EnemyDamage(float hamount)
+    public IEnumerator EnemyDamage(float amount)
     {
-        EnemyHealthIm.GetComponent<Image>().fillAmount = EnemyHealthIm.GetComponent<Image>().fillAmount - hamount;
+        EnemyHealthIm.GetComponent<Image>().fillAmount = EnemyHealthIm.GetComponent<Image>().fillAmount - amount;
 
         // InvokeBool lets a car that is already at zero die only once.
         if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0 && InvokeBool)

@@ -42,7 +42,7 @@ public class EnemHealth : MonoBehaviour
 
     private bool InvokeBool = true;
 
-    private bool EkDafa = true;
+    private bool HalfLifeReady = true;
 
     public GameObject DeathNotify;
 
@@ -54,7 +54,7 @@ public class EnemHealth : MonoBehaviour
 
     public GameObject BulletAudio;
 
-    private GameObject bult;
+    private GameObject firedBullet;
 
     public bool TransformEnemyIntoHuman = true;
 
@@ -77,9 +77,9 @@ public class EnemHealth : MonoBehaviour
         EnemyHealthIm.GetComponent<Image>().fillAmount = hp;
         // HalfLife fires only once. With the defaults (hp 1, damagevalue 0.2) the bar reads 0.8
         // after the first hit and 0.6 after the second, so it fires on the second hit.
-        if (EnemyHealthIm.GetComponent<Image>().fillAmount < 0.7 && EkDafa)
+        if (EnemyHealthIm.GetComponent<Image>().fillAmount < 0.7 && HalfLifeReady)
         {
-            EkDafa = false;
+            HalfLifeReady = false;
             HalfLife.Invoke();
         }
         // fillAmount is clamped to 0..1, so an hp pushed below zero still reads as 0 here. For
@@ -229,20 +229,20 @@ public class EnemHealth : MonoBehaviour
     /// </summary>
     public void Fire()
     {
-        PoliceShooting old = gameObject.GetComponentInChildren<PoliceShooting>();
-        bult = (GameObject)Instantiate(old.bullet,old.Gun.transform.position,Quaternion.identity);
-        bult.SetActive(true);
-        Rigidbody bullte = bult.GetComponent<Rigidbody>();
+        PoliceShooting police = gameObject.GetComponentInChildren<PoliceShooting>();
+        firedBullet = (GameObject)Instantiate(police.bullet,police.Gun.transform.position,Quaternion.identity);
+        firedBullet.SetActive(true);
+        Rigidbody bullte = firedBullet.GetComponent<Rigidbody>();
         bullte.AddForce((transform.forward) * (1200f), ForceMode.Force);
         BulletAudio.GetComponent<AudioSource>().Play();
-        if(old.Target!=null)
+        if(police.Target!=null)
         {
-            if (old.Target.tag == "MainChar")
-                old.Target.GetComponent<playerhealth>().StartCoroutine(old.Target.GetComponent<playerhealth>().Damage(10));
+            if (police.Target.tag == "MainChar")
+                police.Target.GetComponent<playerhealth>().StartCoroutine(police.Target.GetComponent<playerhealth>().Damage(10));
             else
-                old.Target.GetComponent<playerhealth>().StartCoroutine(old.Target.GetComponent<playerhealth>().Damage(3));
+                police.Target.GetComponent<playerhealth>().StartCoroutine(police.Target.GetComponent<playerhealth>().Damage(3));
         }
-        old.PoliceShoot = true;
+        police.PoliceShoot = true;
         StartCoroutine(BulletDestroyWait());
     }
     /// <summary>
@@ -251,7 +251,7 @@ public class EnemHealth : MonoBehaviour
     IEnumerator BulletDestroyWait()
     {
         yield return new WaitForSeconds(0.1f);
-        Destroy(bult);
+        Destroy(firedBullet);
     }
 
     public void TransformEnemy()

@@ -50,8 +50,8 @@ public class EnemyFight : MonoBehaviour
 
                 // Looking at a point at this object's own height keeps it from tilting when Target
                 // is higher or lower.
-                Vector3 private_pos = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
-                transform.LookAt(private_pos);
+                Vector3 lookAtPos = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
+                transform.LookAt(lookAtPos);
            
                 if (distance <= nav.stoppingDistance)
                 {

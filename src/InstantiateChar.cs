@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class InstantiateChar : MonoBehaviour
 {
-    GameObject bult;
+    GameObject shownCharacter;
 
     public GameObject[] Character;
     public GameObject Pos1, pos2;
@@ -31,21 +31,21 @@ public class InstantiateChar : MonoBehaviour
     /// </summary>
     IEnumerator AnimateWait()
     {
-        if (bult != null)
+        if (shownCharacter != null)
         {
-            Destroy(bult);
+            Destroy(shownCharacter);
         }
         if (characterSelect)
         {
             characterSelect = false;
-            bult = Instantiate(Character[0], Pos1.transform.position, Quaternion.Euler(new Vector3(0, 180, 0)));
-            bult.SetActive(true);
+            shownCharacter = Instantiate(Character[0], Pos1.transform.position, Quaternion.Euler(new Vector3(0, 180, 0)));
+            shownCharacter.SetActive(true);
         }
         else
         {
             characterSelect = true;
-            bult = Instantiate(Character[1], pos2.transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
-            bult.SetActive(true);
+            shownCharacter = Instantiate(Character[1], pos2.transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            shownCharacter.SetActive(true);
 
         }
 

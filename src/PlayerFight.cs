@@ -22,7 +22,7 @@ public class PlayerFight : MonoBehaviour {
 
 	public ParticleSystem Air;
 	public GameObject bullet,bulletRifle,DummyCharacter;
-	private GameObject bult;
+	private GameObject thrownBullet;
 	public GameObject Gun;
 	public GameObject[] Hands;
 	public GameManager Gm;
@@ -140,10 +140,10 @@ public class PlayerFight : MonoBehaviour {
 	/// the projectile camera follows it.
 	/// </summary>
 	public void BulletFire(){
-		bult = (GameObject)Instantiate(bullet,Gun.transform.position,Quaternion.identity);
-		bult.SetActive(true);
-		bult.GetComponent<Rigidbody>().AddForce((transform.forward) * (1200f), ForceMode.Force);
-		Gm.BananaCamera(bult);
+		thrownBullet = (GameObject)Instantiate(bullet,Gun.transform.position,Quaternion.identity);
+		thrownBullet.SetActive(true);
+		thrownBullet.GetComponent<Rigidbody>().AddForce((transform.forward) * (1200f), ForceMode.Force);
+		Gm.BananaCamera(thrownBullet);
 	}
 	public void ChangePosition () {
 		Loading.OpenCloseObjectAnimation();

@@ -20,7 +20,7 @@ public class PoliceShooting : MonoBehaviour {
 	public GameObject BulletAudio;
 	public bool NotDead = true;
 	private float maxvalue = 1;
-	private bool Finished =true;
+	private bool StopPending =true;
 	public bool PoliceShoot = true;
 	#endregion
 	[System.Serializable]
@@ -58,9 +58,9 @@ public class PoliceShooting : MonoBehaviour {
 			caught = false;
 			nav.Stop();
 		}
-		// Finished makes the player-death stop run only once.
-		if(Target.transform.gameObject.GetComponent<playerhealth>().PlayerDied && Finished){
-			Finished = false;
+		// StopPending makes the player-death stop run only once.
+		if(Target.transform.gameObject.GetComponent<playerhealth>().PlayerDied && StopPending){
+			StopPending = false;
 			caught = false;
 
 

@@ -302,13 +302,13 @@ public class UIController : MonoBehaviour
     #endregion
 
     #region LevelSelectionScene
-    public void LevelSelected(int item)
+    public void LevelSelected(int level)
     {
-        // item is 1-based: level 1 reads LevelDescription[0]; 0 or a value past the array length
+        // level is 1-based: level 1 reads LevelDescription[0]; 0 or a value past the array length
         // throws. The Play button stays disabled until a level is chosen.
-        PlayerPrefs.SetInt("Level", item);
+        PlayerPrefs.SetInt("Level", level);
 
-        DescriptionText.text = LevelDescription[item - 1];
+        DescriptionText.text = LevelDescription[level - 1];
         Selection.interactable = true;
 
 
