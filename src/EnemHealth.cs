@@ -230,10 +230,9 @@ public class EnemHealth : MonoBehaviour
     public void Fire()
     {
         PoliceShooting police = gameObject.GetComponentInChildren<PoliceShooting>();
-        firedBullet = (GameObject)Instantiate(police.bullet,police.Gun.transform.position,Quaternion.identity);
+        firedBullet = Instantiate(police.bullet,police.Gun.transform.position,Quaternion.identity);
         firedBullet.SetActive(true);
-        Rigidbody bullte = firedBullet.GetComponent<Rigidbody>();
-        bullte.AddForce((transform.forward) * (1200f), ForceMode.Force);
+        firedBullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1200f, ForceMode.Force);
         BulletAudio.GetComponent<AudioSource>().Play();
         if(police.Target!=null)
         {

@@ -140,9 +140,9 @@ public class PlayerFight : MonoBehaviour {
 	/// the projectile camera follows it.
 	/// </summary>
 	public void BulletFire(){
-		thrownBullet = (GameObject)Instantiate(bullet,Gun.transform.position,Quaternion.identity);
+		thrownBullet = Instantiate(bullet,Gun.transform.position,Quaternion.identity);
 		thrownBullet.SetActive(true);
-		thrownBullet.GetComponent<Rigidbody>().AddForce((transform.forward) * (1200f), ForceMode.Force);
+		thrownBullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1200f, ForceMode.Force);
 		Gm.BananaCamera(thrownBullet);
 	}
 	public void ChangePosition () {

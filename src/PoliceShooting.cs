@@ -59,7 +59,7 @@ public class PoliceShooting : MonoBehaviour {
 			nav.Stop();
 		}
 		// StopPending makes the player-death stop run only once.
-		if(Target.transform.gameObject.GetComponent<playerhealth>().PlayerDied && StopPending){
+		if(Target.GetComponent<playerhealth>().PlayerDied && StopPending){
 			StopPending = false;
 			caught = false;
 

@@ -320,7 +320,6 @@ public class UIController : MonoBehaviour
             ConsoliAds.Instance.HideBanner();
 
         }
-        int item = PlayerPrefs.GetInt("Level");
         if (PlayerPrefs.GetInt("ShowAds", 0) == 0)
         {
             ConsoliAds.Instance.ShowInterstitial(2);

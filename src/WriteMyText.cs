@@ -38,7 +38,7 @@ public class WriteMyText : MonoBehaviour
         {
 
             gradualText += text[i];
-            obj.text = gradualText + "";
+            obj.text = gradualText;
             if (ChangeSpeed)
             {
                 ChangeSpeed = false;

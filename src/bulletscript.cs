@@ -81,7 +81,6 @@ public class bulletscript : MonoBehaviour
             {
                 item.enabled = false;
             }
-            Vector3 Pos = new Vector3(-17.987f, 11.353f, -0.194f);
             StartCoroutine(BloodSplash());
 
 
