@@ -44,7 +44,7 @@ public class InstantiateChar : MonoBehaviour
         else
         {
             characterSelect = true;
-            shownCharacter = Instantiate(Character[1], pos2.transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            shownCharacter = Instantiate(Character[1], pos2.transform.position, Quaternion.identity);
             shownCharacter.SetActive(true);
 
         }

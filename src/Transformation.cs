@@ -62,8 +62,8 @@ public class Transformation : MonoBehaviour {
 			FrontCamera.transform.parent = Beast.transform;
 			particles.transform.parent = Beast.transform;
 
-			Man.transform.localPosition = new Vector3(0,0,0);
-			Man.transform.localRotation = Quaternion.Euler(0,0,0);
+			Man.transform.localPosition = Vector3.zero;
+			Man.transform.localRotation = Quaternion.identity;
 			// The PlayBtn buttons are usable only in beast form.
 			foreach(var item in PlayBtn){
 				item.GetComponent<Button>().interactable = true;
@@ -78,8 +78,8 @@ public class Transformation : MonoBehaviour {
 			Beast.transform.parent = Man.transform;
 			FrontCamera.transform.parent = Man.transform;
 			particles.transform.parent = Man.transform;
-			Beast.transform.localPosition = new Vector3(0,0,0);
-			Beast.transform.localRotation = Quaternion.Euler(0,0,0);
+			Beast.transform.localPosition = Vector3.zero;
+			Beast.transform.localRotation = Quaternion.identity;
 			foreach(var item in PlayBtn){
 				item.GetComponent<Button>().interactable = false;
 			}
